@@ -36,6 +36,7 @@ namespace CrashDumpTool
         {
             string crashDumpPath = null;
             string registryPath = null;
+            bool createdKey = false;
 
             try
             {
@@ -54,7 +55,7 @@ namespace CrashDumpTool
 
                 //Try and open the crash dump registry key
                 registryPath = $@"SOFTWARE\Microsoft\Windows\Windows Error Reporting\LocalDumps\{executableName}";
-                RegistryKey crashDumpsKey = Registry.LocalMachine.OpenSubKey(registryPath);
+                RegistryKey crashDumpsKey = Registry.LocalMachine.OpenSubKey(registryPath, true);
 
                 //Check the registry key to see if we need to clean up
                 if (crashDumpsKey == null)
@@ -62,6 +63,7 @@ namespace CrashDumpTool
                     // Writing under HKEY_LOCAL_MACHINE needs elevated rights; without them this
                     // call throws and the run stops in the catch below.
                     crashDumpsKey = Registry.LocalMachine.CreateSubKey(registryPath);
+                    createdKey = true;
                     _logTextBox.Text += $"Created registry key {registryPath}\r\n";
                 }
                 else
@@ -89,8 +91,8 @@ namespace CrashDumpTool
                     Directory.CreateDirectory(crashDumpPath);
                 }
 
-                //Create a default crash dump type value if there isn't one
-                if (crashDumpsKey.GetValue("DumpType") == null)
+                //Create a default crash dump type value if there isn't one, and follow the type chosen in a key this tool created
+                if (crashDumpsKey.GetValue("DumpType") == null || registryPaths.Contains(registryPath))
                 {
                     // The combo index is stored directly as the DumpType value, so the item order
                     // (custom, mini, full) must stay in step with 0, 1, 2.
@@ -161,10 +163,10 @@ namespace CrashDumpTool
             finally
             {
                 //Store the registry path for clean up
-                if (registryPath != null && !registryPaths.Contains(registryPath))
+                if (createdKey && !registryPaths.Contains(registryPath))
                 {
-                    // The path is recorded even when the run fails, and even when the key already
-                    // existed before this tool opened it, so closing deletes it in both cases.
+                    // The path is recorded even when the run fails, but only for a key this tool
+                    // created, so closing leaves a key that existed before alone.
                     registryPaths.Add(registryPath);
                 }
             }

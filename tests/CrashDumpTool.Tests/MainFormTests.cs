@@ -155,6 +155,11 @@ namespace CrashDumpTool.Tests
                 Assert.StartsWith($"Created registry key {LocalDumps}crasher.sh\r\n", Log);
                 Assert.Contains($"There are new dumps for crasher.sh in {dumpFolder}:\r\n{dump}\r\n", Log);
                 Assert.Equal(dumpFolder, Find<TextBox>("_crashDumpPathTextBox").Text);
+
+                //Running again writes the dump type chosen since into the key that the first run created
+                Find<ComboBox>("_dumpTypeComboBox").SelectedIndex = 1;
+                Run(crasher, dumpFolder);
+                Assert.Equal(1, Registry.LocalMachine.OpenSubKey(LocalDumps + "crasher.sh").GetValue("DumpType"));
             }
             finally
             {
@@ -166,9 +171,9 @@ namespace CrashDumpTool.Tests
         }
 
         [Theory]
-        [InlineData(0, "App exited gracefully (exit code: 0 )")]
-        [InlineData(3, "No new dump files found, something went wrong... App exited with: 3")]
-        public void Run_ExistingKey_UsesItsFolderListsOldDumpsAndExplainsExitCode(int exitCode, string explanation)
+        [InlineData(0, 1, "App exited gracefully (exit code: 0 )")]
+        [InlineData(3, null, "No new dump files found, something went wrong... App exited with: 3")]
+        public void Run_ExistingKey_UsesItsFolderListsOldDumpsAndExplainsExitCode(int exitCode, int? dumpType, string explanation)
         {
             string dumpFolder = Path.Combine(_folder, "dumps");
             string oldDump = Path.Combine(dumpFolder, "quits.sh.1.dmp");
@@ -177,21 +182,29 @@ namespace CrashDumpTool.Tests
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(LocalDumps + "quits.sh"))
             {
                 key.SetValue("DumpFolder", dumpFolder);
-                key.SetValue("DumpType", 1, RegistryValueKind.DWord);
+                if (dumpType != null)
+                {
+                    key.SetValue("DumpType", dumpType, RegistryValueKind.DWord);
+                }
             }
 
-            Run(Script("quits.sh", $"exit {exitCode}"));
+            //A key without a dump type is given the one chosen, with no error
+            Assert.Null(AnswerMessageBox(() => Run(Script("quits.sh", $"exit {exitCode}"))));
 
             Assert.StartsWith($"Opened registry key {LocalDumps}quits.sh\r\n", Log);
             Assert.Contains($"There are existing dumps for quits.sh in {dumpFolder}:\r\n{oldDump}\r\n", Log);
             Assert.DoesNotContain("new dumps", Log);
             Assert.Contains(explanation, Log);
+            Assert.Equal(dumpFolder, Find<TextBox>("_crashDumpPathTextBox").Text);
+
+            //Closing keeps the key that was there before the run, with its folder and dump type
+            _form.Close();
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(LocalDumps + "quits.sh"))
             {
                 Assert.Equal(dumpFolder, key.GetValue("DumpFolder"));
-                Assert.Equal(1, key.GetValue("DumpType"));
+                Assert.Equal(dumpType ?? 2, key.GetValue("DumpType"));
             }
-            Assert.Equal(dumpFolder, Find<TextBox>("_crashDumpPathTextBox").Text);
+            Registry.LocalMachine.DeleteSubKey(LocalDumps + "quits.sh");
         }
 
         [Fact]
