@@ -30,12 +30,14 @@ namespace CrashDumpTool
             {
                 _executablePathTextBox.Text = openFileDialog.FileName;
             }
+            openFileDialog.Dispose();
         }
 
         void RunButtonClicked(object sender, EventArgs e)
         {
             string crashDumpPath = null;
             string registryPath = null;
+            RegistryKey crashDumpsKey = null;
             bool createdKey = false;
 
             try
@@ -55,7 +57,7 @@ namespace CrashDumpTool
 
                 //Try and open the crash dump registry key
                 registryPath = $@"SOFTWARE\Microsoft\Windows\Windows Error Reporting\LocalDumps\{executableName}";
-                RegistryKey crashDumpsKey = Registry.LocalMachine.OpenSubKey(registryPath, true);
+                crashDumpsKey = Registry.LocalMachine.OpenSubKey(registryPath, true);
 
                 //Check the registry key to see if we need to clean up
                 if (crashDumpsKey == null)
@@ -151,6 +153,7 @@ namespace CrashDumpTool
                         _logTextBox.Text += $"No new dump files found, something went wrong... App exited with: {exitCode}\r\n";
                     }
                 }
+                runningApp.Close();
 
                 //Set the working dump path
                 _crashDumpPathTextBox.Text = crashDumpPath;
@@ -162,6 +165,7 @@ namespace CrashDumpTool
             }
             finally
             {
+                crashDumpsKey?.Close();
                 //Store the registry path for clean up
                 if (createdKey && !registryPaths.Contains(registryPath))
                 {
