@@ -182,7 +182,7 @@ namespace CrashDumpTool
             {
                 // The path is passed unquoted, so a folder containing spaces may not open as
                 // intended.
-                Process.Start("explorer.exe", $"{_crashDumpPathTextBox.Text}");
+                Process.Start("explorer.exe", _crashDumpPathTextBox.Text);
             }
         }
 
